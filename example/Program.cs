@@ -20,6 +20,7 @@ public static class Program
     public static void Main()
     {
         Register();
+        SceneManager.sceneLoaded += scene => Console.WriteLine("scene: " + scene.name);
         SceneManager.LoadScene("Menu");
         Engine.RunFrame();
         Console.WriteLine(Status());
@@ -88,12 +89,7 @@ public static class Program
         }
         for (int i = 0; i < frames && !Application.quitRequested; i++)
         {
-            string scene = SceneManager.GetActiveScene().name;
             Engine.RunFrame();
-            if (SceneManager.GetActiveScene().name != scene)
-            {
-                Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-            }
         }
     }
 

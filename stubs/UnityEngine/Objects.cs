@@ -323,6 +323,8 @@ namespace UnityEngine.SceneManagement
         static Scene active;
         static string pending;
 
+        public static event Action<Scene> sceneLoaded;
+
         public static void LoadScene(string sceneName)
         {
             pending = sceneName;
@@ -340,6 +342,7 @@ namespace UnityEngine.SceneManagement
             active.name = pending;
             pending = null;
             scenes[active.name]();
+            sceneLoaded?.Invoke(active);
         }
     }
 }
