@@ -7,13 +7,13 @@ public class Player1 : MonoBehaviour
 {
 
     public int P1HP;
-    public static int maxHealth;
+    public static int maxHealth = 200;
     public static float mod = 1.0f;
     public HealthBar hpbar;
 
     void Start()
     {
-        // maxHealth is static and was set by the lobby. It is 0 if the lobby was skipped.
+        // maxHealth is static and was set by the lobby. It is 200 if the lobby was skipped.
         P1HP = maxHealth;
         hpbar.SetMaxHealth(maxHealth);
     } 

@@ -7,7 +7,7 @@ public class Player2 : MonoBehaviour
 {
 
     public int P2HP;
-    public static int maxHealth;
+    public static int maxHealth = 200;
     public static float mod = 1.0f;
 
     public HealthBar hpbar;

@@ -129,7 +129,7 @@ public class Weapon2 : MonoBehaviour
 
             // The machine gun adds shots at counter 5 and 10. One trigger pull gives a 3-bullet
             // burst costing 3 ammo, so 30 ammo is 10 bursts.
-            if (weaponNum == 3)
+            if (weaponNum == 3 && switched)
             {
                 if (counter == 5 || counter == 10)
                 {
@@ -146,8 +146,8 @@ public class Weapon2 : MonoBehaviour
             }
 
             // When ammo runs out, the weapon reverts to the pistol. switched=false lets the pistol
-            // loadout reapply.
-            if (currentAmmo == 0)
+            // loadout reapply. A pickup whose loadout still waits keeps its weapon number.
+            if (currentAmmo == 0 && switched)
             {
                 spriteRenderer.sprite = pistol;
                 weaponNum = 0;

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,10 @@ public class GameTests : Host
             Run("click Menu." + button);
             Assert.Equal(scene, Scene);
         }
+        Process fresh = Process.Start(new ProcessStartInfo("dotnet", "Example.dll") { RedirectStandardInput = true, RedirectStandardOutput = true });
+        fresh.StandardInput.Write("click Menu.PlayGame\n\n");
+        fresh.StandardInput.Close();
+        Assert.Contains("Player1 HP 200 bar 200", fresh.StandardOutput.ReadToEnd());
         Load("Menu");
         Run("click Menu.QuitGame");
         Assert.True(Application.quitRequested);
@@ -100,11 +105,11 @@ public class GameTests : Host
         Assert.Equal(1, Shots);
         Run("P1F");
         Assert.Equal(1, Shots);
-        Run("wait 25", "click Player1Gun.WeaponSwitch 2");
+        Run("click Player1Gun.WeaponSwitch 2", "wait 25");
         Assert.Equal("10", gun.ammoText.text.text);
         Run("P1F");
         Assert.Equal((6, "9"), (Shots, gun.ammoText.text.text));
-        Run("wait 60", "click Player1Gun.WeaponSwitch 3", "P1F", "wait 10");
+        Run("click Player1Gun.WeaponSwitch 3", "wait 60", "P1F", "wait 10");
         Assert.Equal("27", gun.ammoText.text.text);
         Run("wait 50", "click Player1Gun.WeaponSwitch 1");
         Assert.Equal("3", gun.ammoText.text.text);
