@@ -78,8 +78,6 @@ public class Weapon2 : MonoBehaviour
 
             // The Input.GetAxis check makes a fully pressed trigger fire as well as a button
             // press.
-            float triggerVal = Input.GetAxisRaw(playerFire);
-
             if (((Input.GetAxis(playerFire) == 1) || Input.GetButtonDown(playerFire)))
             {
 
