@@ -218,7 +218,7 @@ public static class Program
         Weapon2 gun = Make(name, player, 0f, 0.3f).AddComponent<Weapon2>();
         gun.playerFire = fire;
         int[] spread = { 0, 5, -5, 10, -10 };
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < spread.Length; i++)
         {
             GameObject point = Make("FirePoint" + (i + 1), gun.gameObject, 1f, spread[i] / 50f);
             point.transform.localRotation = Quaternion.Euler(0f, 0f, spread[i]);
